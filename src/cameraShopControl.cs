@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class camerashopControl : MonoBehaviour 
+{
+	void Update () 
+	{
+		if(Input.GetKeyDown(KeyCode.Escape))
+		{
+			outShop();
+		}
+	}
+	
+	public void outShop()
+	{
+		Application.LoadLevel("Home");
+	}
+}

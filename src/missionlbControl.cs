@@ -1,0 +1,28 @@
+using UnityEngine;
+
+public class missionlbControl : MonoBehaviour {
+
+	public UILabel lb;
+	public static missionlbControl _miss;
+	void Start()
+	{
+		_miss = this;
+	}
+	public void den(string str)
+	{
+		lb.text = "+"+str+" golds";
+		LeanTween.scale(gameObject, new Vector3(1,1,1), 0.5f).setEase(LeanTweenType.easeOutBack);
+		// str must parse as an integer. The same value is both shown and added to gold.
+		PlayerPrefs.SetInt("gold",PlayerPrefs.GetInt("gold")+System.Convert.ToInt32(str));
+		Invoke("di",1.5f);
+		// Marks the daily bonus as pending and stores today's date as M/d/yyyy.
+		PlayerPrefs.SetInt("dailybonuscheck", 1);
+		System.DateTime dt = System.DateTime.Today;
+		string dateString = string.Format("{0:M/d/yyyy}", dt);
+		PlayerPrefs.SetString("daydaily",dateString);
+	}
+	void di()
+	{
+		LeanTween.scale(gameObject, Vector3.zero, 0.5f).setEase(LeanTweenType.easeInBack);
+	}
+}
