@@ -7,7 +7,7 @@ public class SprireGroundControl : MonoBehaviour
 
 	void Start()
 	{
-		if(ManageMap._stt == ManageMap.stt.Normal)
+		if(ManageMap._stt == ManageMap.status.run)
 		{
 			_spr.sprite = spr[ChangBg.indexspr];
 		}
@@ -18,7 +18,7 @@ public class SprireGroundControl : MonoBehaviour
 	}
 	void OnEnable () 
 	{
-		if(ManageMap._stt == ManageMap.stt.Normal)
+		if(ManageMap._stt == ManageMap.status.run)
 		{
 			_spr.sprite = spr[ChangBg.indexspr];
 		}
