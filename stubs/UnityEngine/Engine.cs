@@ -138,8 +138,13 @@ namespace UnityEngine
             if (ps.Length == 1 && arg is string s && ps[0].ParameterType != typeof(string))
                 arg = Convert.ChangeType(s, ps[0].ParameterType, CultureInfo.InvariantCulture);
             try { return m.Invoke(b, ps.Length == 0 ? null : new[] { arg }); }
-            catch (TargetInvocationException e) { Console.WriteLine("Exception in " + b.GetType().Name + "." + name + ": " + e.InnerException); }
+            catch (TargetInvocationException e) { Log(b.GetType().Name + "." + name, e.InnerException); }
             return null;
+        }
+
+        static void Log(string where, Exception e)
+        {
+            Console.WriteLine(e.GetType().Name + " in " + where + ": " + e.Message + " " + e.StackTrace.Split('\n')[0].Trim());
         }
 
         internal static void Message(GameObject g, string name, object arg = null)
@@ -256,7 +261,7 @@ namespace UnityEngine
             {
                 if (!co.routine.MoveNext()) { co.done = true; return; }
             }
-            catch (Exception e) { Console.WriteLine("Exception in coroutine of " + co.owner.GetType().Name + ": " + e); co.done = true; return; }
+            catch (Exception e) { Log("a coroutine of " + co.owner.GetType().Name, e); co.done = true; return; }
             co.wait = co.routine.Current;
             co.frame = frame;
             if (co.wait is WaitForSeconds w) co.until = time + w.seconds;
