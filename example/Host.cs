@@ -11,6 +11,7 @@ static partial class Host
 {
     public static void Start(string level)
     {
+        CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         Engine.BuildLevel = Build;
         Engine.Load(level);
         Engine.Frame();

@@ -80,7 +80,7 @@ static partial class Host
 
     static GameObject Cam()
     {
-        GameObject c = Obj("Main Camera", null, "MainCamera");
+        GameObject c = Obj("Camera", null, "MainCamera");
         Add<Camera>(c);
         c.transform.position = new Vector3(0, 0, -10);
         return c;
@@ -214,7 +214,7 @@ static partial class Host
         Add<changbonuspet>("changbonuspet", pages[1])._text = new[] { "lvpet1", "lvpet2", "lvpet3" }.Select(id => Row(id, pages[1], "SLpet", toGold)).ToArray();
         Add<changbonusnv>("changbonusnv", pages[2])._text = new[] { "lvnv1", "lvnv2" }.Select(id => Row(id, pages[2], "SLnv", toGold)).ToArray();
         curentbonus cur = Add<curentbonus>(Label("curentbonus", pages[2]).gameObject);
-        cur.value = new float[] { 10, 15, 20, 25, 30 };
+        cur.value = new float[] { 4, 5, 6, 7, 8 };
         cur._lbl = Label("nextbonus", pages[2]);
         buttonUgreadOver over = Add<buttonUgreadOver>("upgradebonus", pages[2]);
         over.prices = new[] { 500, 1000, 2000, 4000, 8000 };
@@ -304,6 +304,7 @@ static partial class Host
         }));
 
         ButtonControlPlay b = Add<ButtonControlPlay>("ButtonControlPlay");
+        b._loading = Buttons()._loading;
         b.PanlePlay = Panel("play", null, true);
         b.PausePanel = Panel("pause");
         Add<so3Control>(b.PausePanel).PanelPlayl = b.PanlePlay;
@@ -311,7 +312,6 @@ static partial class Host
         Sound("bg", b.panelsetting);
         Sound("sound", b.panelsetting);
         b.FQApanel = Panel("FAQ");
-        b._loading = Panel("loading");
         GameObject gems = Panel("gemshop");
         Add<closebutton>("closegemshop", gems)._obj = gems;
         b.CallToGem = Panel("calltogem");
@@ -400,9 +400,9 @@ static partial class Host
         SprireGroundControl look = Add<SprireGroundControl>(ground);
         look._spr = Add<SpriteRenderer>(ground);
         look.spr = Blanks<Sprite>("ground", 4);
-        for (int i = 0; i < 3; i++) Coin(Obj("coin", root), 1).transform.localPosition = new Vector3(4 + i, -1.5f, 0);
+        for (int i = 0; i < 3; i++) Coin(Obj("coin", root), 1).transform.localPosition = new Vector3(12 + i, -1.5f, 0);
         GameObject chong = Enemy(Obj("chong", root));
-        chong.transform.localPosition = new Vector3(12, -2, 0);
+        chong.transform.localPosition = new Vector3(10, -2, 0);
         Add<chongcontrol>(chong)._ske = chong.GetComponent<SkeletonAnimation>();
         GameObject end = Obj("End", root);
         end.transform.localPosition = new Vector3(15, 0, 0);
