@@ -23,11 +23,24 @@ static partial class Host
         string[] w = line.Trim().Split(' ', 4, StringSplitOptions.RemoveEmptyEntries);
         if (w.Length == 0) return true;
         string rest = line.Trim().Substring(w[0].Length).Trim();
+        try { if (!Command(w, rest)) return !Engine.Quitting; }
+        catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException)
+        {
+            Console.WriteLine("bad command: " + line.Trim());
+            return true;
+        }
+        Engine.Frame();
+        return !Engine.Quitting;
+    }
+
+    /// <summary>Runs the command; true when a frame should follow.</summary>
+    static bool Command(string[] w, string rest)
+    {
         switch (w[0])
         {
-            case "quit": return false;
-            case "wait": Engine.Run(float.Parse(w[1], CultureInfo.InvariantCulture)); return !Engine.Quitting;
-            case "show": Console.Write(Show()); return true;
+            case "quit": Engine.Quitting = true; return false;
+            case "wait": Engine.Run(float.Parse(w[1], CultureInfo.InvariantCulture)); return false;
+            case "show": Console.Write(Show()); return false;
             case "tap":
                 GameObject target = Named(w[1]);
                 if (target != null) target.SendMessage(w[2], w.Length > 3 ? w[3] : null);
@@ -40,10 +53,9 @@ static partial class Host
                 GameObject a = Named(w[1]), b = Named(w[2]);
                 if (a != null && b != null) { if (w[0] == "touch") Engine.Touch(a, b); else Engine.Leave(a, b); }
                 break;
-            default: Console.WriteLine("unknown command: " + w[0]); return true;
+            default: Console.WriteLine("unknown command: " + w[0]); return false;
         }
-        Engine.Frame();
-        return !Engine.Quitting;
+        return true;
     }
 
     static GameObject Named(string name)

@@ -108,12 +108,19 @@ static partial class Host
         return b;
     }
 
-    static void Sound(string str, GameObject parent)
+    /// <summary>The panels of both menus: settings with the music and sound switches, FAQ, the gem shop.</summary>
+    static GameObject[] Menus()
     {
-        buttonsoundControl s = Add<buttonsoundControl>(str, parent);
-        s._str = str;
-        s._thisspr = Add<UISprite>(s.gameObject);
-        s._sprchil = Obj(str + "knob", s.gameObject);
+        GameObject settings = Panel("settings"), gems = Panel("gemshop");
+        foreach (string str in new[] { "bg", "sound" })
+        {
+            buttonsoundControl s = Add<buttonsoundControl>(str, settings);
+            s._str = str;
+            s._thisspr = Add<UISprite>(s.gameObject);
+            s._sprchil = Obj(str + "knob", s.gameObject);
+        }
+        Add<closebutton>("closegemshop", gems)._obj = gems;
+        return new[] { settings, Panel("FAQ"), gems };
     }
 
     static void Texts(params string[] which)
@@ -141,12 +148,10 @@ static partial class Host
     {
         Cam();
         ButtonControll b = Buttons();
-        b.panelsetting = Panel("settings");
-        Sound("bg", b.panelsetting);
-        Sound("sound", b.panelsetting);
-        b.FQApanel = Panel("FAQ");
-        GameObject gems = Panel("gemshop");
-        Add<closebutton>("closegemshop", gems)._obj = gems;
+        GameObject[] menus = Menus();
+        b.panelsetting = menus[0];
+        b.FQApanel = menus[1];
+        GameObject gems = menus[2];
         Add<openbutton>("opengemshop")._obj = gems;
         Add<buttonbuyEnergy>("buttonbuyEnergy", b.energy).hine = gems;
         Add<closebutton>("closeenergy", b.energy)._obj = b.energy;
@@ -308,12 +313,10 @@ static partial class Host
         b.PanlePlay = Panel("play", null, true);
         b.PausePanel = Panel("pause");
         Add<so3Control>(b.PausePanel).PanelPlayl = b.PanlePlay;
-        b.panelsetting = Panel("settings");
-        Sound("bg", b.panelsetting);
-        Sound("sound", b.panelsetting);
-        b.FQApanel = Panel("FAQ");
-        GameObject gems = Panel("gemshop");
-        Add<closebutton>("closegemshop", gems)._obj = gems;
+        GameObject[] menus = Menus();
+        b.panelsetting = menus[0];
+        b.FQApanel = menus[1];
+        GameObject gems = menus[2];
         b.CallToGem = Panel("calltogem");
         openandclose swap = Add<openandclose>("calltogemshop", b.CallToGem);
         swap.an = b.CallToGem;

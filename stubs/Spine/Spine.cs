@@ -30,8 +30,7 @@ namespace Spine
 {
     public class TrackEntry
     {
-        public string animation;
-        public bool loop;
+        internal string animation;
         public float time { get; set; }
     }
 
@@ -41,7 +40,7 @@ namespace Spine
 
         public TrackEntry SetAnimation(int trackIndex, string animationName, bool loop)
         {
-            return tracks[trackIndex] = new TrackEntry { animation = animationName, loop = loop };
+            return tracks[trackIndex] = new TrackEntry { animation = animationName };
         }
 
         internal string Current(int trackIndex) { return tracks.TryGetValue(trackIndex, out TrackEntry e) ? e.animation : null; }

@@ -38,7 +38,7 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        public string state;
+        internal string state;
 
         public void Play(string stateName) { state = stateName; }
     }
@@ -77,7 +77,6 @@ namespace UnityEngine
     public class BoxCollider2D : Collider2D
     {
         public Vector2 size { get; set; } = new Vector2(1, 1);
-        public Vector2 offset { get; set; }
     }
 
     /// <summary>The 3D box the UI buttons use.</summary>
@@ -98,8 +97,8 @@ namespace UnityEngine
 
     public struct RaycastHit2D
     {
-        public Collider2D collider { get; set; }
-        public Vector2 point { get; set; }
+        public Collider2D collider { get; }
+        public Vector2 point { get; }
     }
 
     public static class Physics2D
@@ -111,11 +110,12 @@ namespace UnityEngine
 
     public class Material : Object
     {
-        public Vector2 mainTextureOffset { get; set; }
-        public Texture mainTexture { get; private set; }
-        public Dictionary<string, Color> colors = new Dictionary<string, Color>();
+        internal Texture texture;
+        internal Dictionary<string, Color> colors = new Dictionary<string, Color>();
 
-        public void SetTexture(int nameID, Texture value) { mainTexture = value; }
+        public Vector2 mainTextureOffset { get; set; }
+
+        public void SetTexture(int nameID, Texture value) { texture = value; }
         public void SetColor(string propertyName, Color value) { colors[propertyName] = value; }
     }
 
@@ -133,8 +133,7 @@ namespace UnityEngine
     public class Sprite : Object
     {
         public Texture2D texture { get; private set; }
-        public Rect rect { get; private set; }
 
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { texture = texture, rect = rect }; }
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { texture = texture }; }
     }
 }

@@ -130,16 +130,18 @@ namespace UnityEngine
         }
 
         /// <summary>Calls a message on one behaviour. An exception is logged and play goes on.</summary>
-        internal static object Send(MonoBehaviour b, string name, object arg = null)
+        internal static void Send(MonoBehaviour b, string name, object arg = null)
         {
             MethodInfo m = Method(b.GetType(), name);
-            if (m == null) return null;
+            if (m == null) return;
             ParameterInfo[] ps = m.GetParameters();
-            if (ps.Length == 1 && arg is string s && ps[0].ParameterType != typeof(string))
-                arg = Convert.ChangeType(s, ps[0].ParameterType, CultureInfo.InvariantCulture);
-            try { return m.Invoke(b, ps.Length == 0 ? null : new[] { arg }); }
-            catch (TargetInvocationException e) { Log(b.GetType().Name + "." + name, e.InnerException); }
-            return null;
+            try
+            {
+                if (ps.Length == 1 && arg is string s && ps[0].ParameterType != typeof(string))
+                    arg = Convert.ChangeType(s, ps[0].ParameterType, CultureInfo.InvariantCulture);
+                m.Invoke(b, ps.Length == 0 ? null : new[] { arg });
+            }
+            catch (Exception e) { Log(b.GetType().Name + "." + name, e is TargetInvocationException ? e.InnerException : e); }
         }
 
         static void Log(string where, Exception e)
