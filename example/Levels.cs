@@ -510,7 +510,7 @@ static partial class Host
         GameObject cam = Cam();
         cam.transform.position = new Vector3(0, 2, -10);
         Add<CFX_Demo_RotateCamera>(cam).rotationCenter = Obj("center").transform;
-        GameObject fx = Obj("effect");
+        GameObject fx = Panel("effect", null, true);
         Add<ParticleSystem>(fx);
         Add<ParticleSystem>(Obj("sparks", fx));
         Add<CFX3_AutoStopLoopedEffect>(fx);
@@ -519,7 +519,7 @@ static partial class Host
         move.axis = Vector3.right;
         Add<CFX_ShurikenThreadFix>(fx);
         Add<CFX_AutoDestructShuriken>(fx).OnlyDeactivate = true;
-        GameObject holder = Obj("holder"), burst = Obj("burst", holder);
+        GameObject holder = Panel("holder", null, true), burst = Obj("burst", holder);
         Add<CFX_AutodestructWhenNoChildren>(holder);
         Add<ParticleSystem>(burst);
         Add<CFX3_AutoStopLoopedEffect>(burst).effectDuration = 1;
