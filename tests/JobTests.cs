@@ -201,7 +201,9 @@ public class JobTests
     public void J12_StompsBounceAndSideHitsKill()
     {
         Run.Reset();
-        Run.Game("key Space", "wait 0.6", "hit collider");
+        Run.Game();
+        Assert.Equal("run", Run.Find<SkeletonAnimation>("chong").AnimationName);
+        Run.Do("key Space", "wait 0.6", "hit collider");
         Assert.True(Body.velocity.y > 0);
         Assert.Equal("Die", Run.Find<SkeletonAnimation>("enemy(Clone)").AnimationName);
         Assert.True(Run.Active("coinfly(Clone)"));
@@ -227,6 +229,7 @@ public class JobTests
         Run.Reset();
         Run.Game("wait 0.5");
         Assert.Equal("Run 50 m", Run.Label("missionText"));
+        Assert.EndsWith(" / 50", Run.Label("missionCount"));
         Run.Do("wait 11");
         Assert.Equal(1, Run.Pref("checkmission"));
         Assert.Equal(50, Run.Pref("gold"));
