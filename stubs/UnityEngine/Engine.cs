@@ -49,7 +49,7 @@ namespace UnityEngine
         }
 
         /// <summary>Runs build with Awake and OnEnable held back, then sends them, as a scene load does.</summary>
-        public static void Loading(Action build)
+        internal static void Loading(Action build)
         {
             loading++;
             try { build(); } finally { loading--; }

@@ -165,7 +165,6 @@ namespace UnityEngine
             return true;
         }
 
-        public bool isDone { get { return finished || request.IsCompleted && Finish(); } }
         public string error { get { Finish(); return failure; } }
         public string text { get { Finish(); return bytes == null ? "" : System.Text.Encoding.UTF8.GetString(bytes); } }
 
