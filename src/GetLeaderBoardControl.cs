@@ -63,8 +63,7 @@ public class GetLeaderBoardControl : MonoBehaviour {
         
             GetListTop();
         }
-        // Set once requests are started. CallBack clears it only when at least one top entry
-        // arrives.
+        // Set once requests are started. CallBack clears it once the answer has been read.
         _checkWait = true;
     }
 
@@ -163,11 +162,10 @@ public class GetLeaderBoardControl : MonoBehaviour {
 
                 // More than ten entries would index past the eleven slots and throw.
                 _listUser[i+1] = _ups;
-                // Cleared only inside the loop, so an empty list_top leaves the wait flag set.
-                _checkWait = false;
 
               
             }
+            _checkWait = false;
         }
     }
 }

@@ -461,6 +461,7 @@ public class PlayerControl : MonoBehaviour {
 	}
 	public void uninvi(){
 		CancelInvoke ("uninvi");
+		_item = item.none;
 		AudioControll._audi.opensound ("fall_pit");
 
 		destroyAll ();

@@ -4,7 +4,7 @@ public class splashManager : MonoBehaviour {
 
 	void Start () {
 		Application.LoadLevel("Home");
-		// Sets gold to 10000 on every launch, replacing any saved amount.
-		PlayerPrefs.SetInt("gold",10000);
+		// A new player starts with 10000 gold; a saved amount stays.
+		PlayerPrefs.SetInt("gold",PlayerPrefs.GetInt("gold",10000));
 	}
 }
