@@ -29,7 +29,7 @@ static partial class Host
         }
     }
 
-    /// <summary>What the Logo level starts and every later level keeps.</summary>
+    /// <summary>What the Logo level starts and every later level keeps: sound, the SDK and the leaderboard's keeper.</summary>
     static void Kept()
     {
         keptBuilt = true;
@@ -37,6 +37,7 @@ static partial class Host
         SDKManager sdk = Add<SDKManager>("SDKManager");
         sdk.enableLeaderboard = sdk.enableGA = sdk.showBannerAds = true;
         sdk.InterIds = new[] { "inter1", "inter2" };
+        Add<GetLeaderBoardControl>(sdk.gameObject);
         Engine.Resources["may"] = Engine.Prefab("may", g => { Add<maycontrol>(g); Add<Animator>(g); });
         Engine.Resources["cir"] = Engine.Prefab("cir", g => Add<SpriteRenderer>(g));
     }
@@ -179,7 +180,6 @@ static partial class Host
 
     static GameObject Board()
     {
-        Add<GetLeaderBoardControl>("GetLeaderBoardControl");
         GameObject board = Panel("leaderboard");
         Add<LeaderBoadControl>(board);
         Add<FacebookInGame>("FacebookInGame", board);
@@ -215,14 +215,16 @@ static partial class Host
             g.grid1 = h[0]; g.grid2 = h[1]; g.grid3 = h[2];
         }
         foreach (string id in new[] { "lvitembay", "lvitemnamcham", "lviteminvi", "lvitembig", "lvthu1", "lvthu2", "lvthu3" })
-            Row(id, pages[0], null, toGold);
-        Add<changbonuspet>("changbonuspet", pages[1])._text = new[] { "lvpet1", "lvpet2", "lvpet3" }.Select(id => Row(id, pages[1], "SLpet", toGold)).ToArray();
-        Add<changbonusnv>("changbonusnv", pages[2])._text = new[] { "lvnv1", "lvnv2" }.Select(id => Row(id, pages[2], "SLnv", toGold)).ToArray();
+            Row(id, pages[0], null, toGold, new float[] { 4, 5, 6, 7, 8, 9 });
+        // The first values are goldBonus's defaults (pet 5%, character 10%), so opening a tab changes no bonus.
+        float[] pet = { 5, 6, 7, 8, 9, 10 }, character = { 10, 11, 12, 13, 14, 15 };
+        Add<changbonuspet>("changbonuspet", pages[1])._text = new[] { "lvpet1", "lvpet2", "lvpet3" }.Select(id => Row(id, pages[1], "SLpet", toGold, pet)).ToArray();
+        Add<changbonusnv>("changbonusnv", pages[2])._text = new[] { "lvnv1", "lvnv2" }.Select(id => Row(id, pages[2], "SLnv", toGold, character)).ToArray();
         curentbonus cur = Add<curentbonus>(Label("curentbonus", pages[2]).gameObject);
-        cur.value = new float[] { 4, 5, 6, 7, 8 };
+        cur.value = character;
         cur._lbl = Label("nextbonus", pages[2]);
         buttonUgreadOver over = Add<buttonUgreadOver>("upgradebonus", pages[2]);
-        over.prices = new[] { 500, 1000, 2000, 4000, 8000 };
+        over.prices = new[] { 500, 1000, 2000, 4000, 8000, 16000 };
         over._cur = cur;
         over._lb = Label("upgradeprice", over.gameObject);
         over.hien = toGold;
@@ -244,7 +246,7 @@ static partial class Host
 
     /// <summary>A shop row: its button, price, value and bar. choice names the pref of a pet or
     /// character row (null for an item time); the value labels feed the bonuses.</summary>
-    static textvalueControl Row(string id, GameObject page, string choice, GameObject toGold)
+    static textvalueControl Row(string id, GameObject page, string choice, GameObject toGold, float[] values)
     {
         GameObject row = Obj("row" + id, page), button = Obj(id, row);
         Add<UISprite>(row);
@@ -252,7 +254,6 @@ static partial class Host
         Add<BoxCollider>(button);
         UpgreadButton up = Add<UpgreadButton>(button);
         up.IdValue = id;
-        up.maxvl = 5;
         up.calltoGold = toGold;
         up._gold = Obj("goldicon" + id, row);
         up.check = choice != null;
@@ -265,9 +266,11 @@ static partial class Host
         textSpriceControl price = Add<textSpriceControl>(up.lbSprice.gameObject);
         price.price = new[] { 100, 200, 400, 800, 1600, 3200 };
         price.valueID = id;
+        // push stops an item row at maxvl and a pet or character row at maxvl - 1: where the price reads "max".
+        up.maxvl = up.check ? price.price.Length : price.price.Length - 1;
         up.lbValuee = Label("value" + id, row);
         textvalueControl value = Add<textvalueControl>(up.lbValuee.gameObject);
-        value.value = new float[] { 4, 5, 6, 7, 8, 9 };
+        value.value = values;
         value.valueId = id;
         up.lbBar = Label("bar" + id, row);
         TextBarControl bar = Add<TextBarControl>(up.lbBar.gameObject);

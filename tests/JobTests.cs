@@ -121,19 +121,24 @@ public class JobTests
     public void J08_PetsAndCharactersAreChosenUpgradedAndShownOnClose()
     {
         Run.Reset();
-        PlayerPrefs.SetInt("gold", 1000);
-        Run.Start("Shop", "tap tabpets clickdowm", "tap lvpet2 push");
+        PlayerPrefs.SetInt("gold", 3700);
+        Run.Start("Shop", "tap tabcharacters clickdowm", "tap tabpets clickdowm");
         Assert.False(Run.Active("items"));
         Assert.Equal("Tab Brown", Run.Find<UISprite>("tabpets").spriteName);
+        Assert.Equal("15%", Run.Label("scoreBonus"));
+        Run.Do(Enumerable.Repeat("tap lvpet1 push", 5).ToArray());
+        Assert.Equal(new[] { 600, 5 }, new[] { "gold", "lvpet1" }.Select(Run.Pref));
+        Assert.Equal("max", Run.Label("pricelvpet1"));
+        Run.Do("tap lvpet2 push");
         Assert.Equal("lvpet2", PlayerPrefs.GetString("SLpet"));
-        Assert.Equal(4, Run.Pref("bonusgoldpet"));
-        Run.Do("tap lvpet2 push", "tap tabcharacters clickdowm", "tap upgradebonus click");
         Assert.Equal(5, Run.Pref("bonusgoldpet"));
-        Assert.Equal(5, Run.Pref("bonusscorenv"));
-        Assert.Equal(new[] { "5%", "6%", "5%", "5%" }, new[] { "curentbonus", "nextbonus", "scoreBonus", "goldBonus" }.Select(Run.Label));
+        Run.Do("tap lvpet2 push", "tap tabcharacters clickdowm", "tap upgradebonus click");
+        Assert.Equal(6, Run.Pref("bonusgoldpet"));
+        Assert.Equal(11, Run.Pref("bonusscorenv"));
+        Assert.Equal(new[] { "11%", "12%", "11%", "6%" }, new[] { "curentbonus", "nextbonus", "scoreBonus", "goldBonus" }.Select(Run.Label));
         Run.Do("tap tabgold clickdowm", "tap buygold click");
         Assert.Equal(0, Run.Pref("gem"));
-        Assert.Equal(1400, Run.Pref("gold"));
+        Assert.Equal(1000, Run.Pref("gold"));
         Run.Do("tap closeShop click");
         Assert.False(Run.Active("shop"));
         Assert.Equal("pet1", Run.Find<SkeletonAnimation>("pet").skeletonDataAsset.name);
@@ -301,8 +306,10 @@ public class JobTests
         Environment.SetEnvironmentVariable("FB_FIRST_NAME", "Jobtest");
         Environment.SetEnvironmentVariable("FB_LAST_NAME", "Eighteen");
         PlayerPrefs.SetInt("best", 777);
-        Run.Start("Home", "tap ButtonControll LeaderBoard", "tap FacebookInGame LoginFB", "tap closeleaderboard click",
-            "tap ButtonControll LeaderBoard", "wait 0.2", "tap closeleaderboard click", "tap ButtonControll LeaderBoard");
+        Run.Start("Home", "wait 0.2", "tap ButtonControll LeaderBoard", "tap FacebookInGame LoginFB", "wait 0.2", "tap closeleaderboard click",
+            "tap ButtonControll LeaderBoard", "wait 0.2", "tap closeleaderboard click", "tap ButtonControll play", "wait 1", "hit obs", "wait 8");
+        Assert.Equal("Resume", Application.loadedLevelName);
+        Run.Do("tap ButtonControll home", "wait 0.2", "tap ButtonControll LeaderBoard", "wait 0.2");
         Assert.Equal("Jobtest Ei...", Run.Label("name0"));
         Assert.Equal("777", Run.Label("score0"));
         Assert.Equal(1, Run.Find<UI2DSprite>("avatar0").sprite2D.texture.width);
@@ -321,6 +328,7 @@ public class JobTests
         Assert.Contains("HandleAdOpened", output);
         Assert.Equal(2, Regex.Matches(output, "loaded inter1").Count);
         Assert.Contains("HandleAdFailed", output);
+        Assert.Matches("SDK: started[\\s\\S]*GA: app view", output);
         Assert.Contains("GA: screen view Home", output);
         Run.Do("wait 5.1", "tap SDKManager Quit");
         Assert.Contains("loaded inter9", Run.Output.ToString());

@@ -1,9 +1,11 @@
 // The rules, branches and error paths that the jobs rest on, related cases grouped.
 using System;
+using System.Collections;
 using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using Facebook.Unity;
 using Spine;
 using UnityEngine;
@@ -27,6 +29,28 @@ public class RuleTests
         Run.Start("Home", "tap ButtonControll play", "wait 1");
         Assert.Equal("Home", Application.loadedLevelName);
         Assert.True(Run.Active("energy"));
+    }
+
+    [Fact]
+    public void TheEnergyTimerShowsSecondsInTwoDigits()
+    {
+        Run.Reset();
+        PlayerPrefs.SetInt("energy", 9);
+        Run.Start("Home");
+        Run.Find<ButtonControll>("ButtonControll").enabled = false;
+        ButtonControll.checktime = 125;
+        Run.Do("wait 0.1");
+        Assert.Equal("+ 1 in 2:05", Run.Label("energyTimer"));
+    }
+
+    [Fact]
+    public void ASavedGoldAmountSurvivesAStartFromLogo()
+    {
+        Run.Reset();
+        PlayerPrefs.SetInt("gold", 250);
+        Run.Start("Logo", "wait 3");
+        Assert.Equal("Home", Application.loadedLevelName);
+        Assert.Equal("250", Run.Label("goldText"));
     }
 
     [Fact]
@@ -69,10 +93,12 @@ public class RuleTests
         PlayerPrefs.SetInt("gold", 100000);
         PlayerPrefs.SetInt("lvitembay", 5);
         PlayerPrefs.SetInt("lvpet1", 4);
-        PlayerPrefs.SetInt("lvnv1", 4);
-        Run.Start("Shop", "tap lvitembay push", "tap tabpets clickdowm", "tap lvpet1 push", "tap tabcharacters clickdowm", "tap upgradebonus click");
-        Assert.Equal(new[] { 100000, 5, 4, 4 }, Prefs("gold", "lvitembay", "lvpet1", "lvnv1"));
-        Assert.Equal(new[] { "8%", "Max", "Max" }, Labels("curentbonus", "nextbonus", "upgradeprice"));
+        PlayerPrefs.SetInt("lvnv1", 5);
+        Run.Start("Shop", "tap lvitembay push", "tap tabpets clickdowm", "tap lvpet1 push", "tap lvpet1 push");
+        Assert.Equal("max", Run.Label("pricelvpet1"));
+        Run.Do("tap tabcharacters clickdowm", "tap lvnv1 push", "tap upgradebonus click");
+        Assert.Equal(new[] { 98400, 5, 5, 5 }, Prefs("gold", "lvitembay", "lvpet1", "lvnv1"));
+        Assert.Equal(new[] { "15%", "Max", "Max" }, Labels("curentbonus", "nextbonus", "upgradeprice"));
         Run.Do("tap tabitems clickdowm");
         Assert.Equal(new[] { "max", "6 / 6" }, Labels("pricelvitembay", "barlvitembay"));
         Assert.Equal(1, Run.Find<UISprite>("filllvitembay").fillAmount);
@@ -99,6 +125,17 @@ public class RuleTests
         PlayerControl._thu = PlayerControl.thu.blue;
         Run.Do("key Space", "key Space", "wait 0.5", "key Space");
         Assert.Equal(10, Run.Find<Rigidbody2D>("player").velocity.y, 1);
+    }
+
+    [Fact]
+    public void InvisibilityEndsOnceAndTheNextPowerUpDoesNotEndItAgain()
+    {
+        Run.Reset();
+        Run.Game("hit item-invi", "wait 4");
+        Assert.Equal(PlayerControl.item.none, PlayerControl._item);
+        Run.Do("hit item-bay");
+        Assert.Equal(PlayerControl.item.fly, PlayerControl._item);
+        Assert.Single(Regex.Matches(Run.Output.ToString(), "play fall_pit"));
     }
 
     [Fact]
@@ -212,6 +249,19 @@ public class RuleTests
         Assert.False(FB.IsLoggedIn);
         Assert.Contains(Enumerable.Range(1, 9), i => Run.Label("name" + i) == "Shortboard");
         Assert.Equal(new[] { "", "" }, Labels("name0", "name10"));
+    }
+
+    [Fact]
+    public void AFirstLoginOnAnEmptyBoardPushesTheBest()
+    {
+        Run.Reset();
+        var board = (IDictionary)typeof(LeaderboardServer).GetField("board", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+        lock (board) board.Clear();
+        Environment.SetEnvironmentVariable("FB_ID", "1102");
+        PlayerPrefs.SetInt("best", 321);
+        Run.Start("Home", "wait 0.2", "tap ButtonControll LeaderBoard", "tap FacebookInGame LoginFB", "wait 0.2");
+        Assert.True(board.Contains("1102"));
+        Assert.Equal(321, GetLeaderBoardControl.Instance._listUser[0].score);
     }
 
     [Fact]

@@ -1,6 +1,8 @@
 // Stand-in for the ads and analytics SDK (not rebuilt): it prints what it is asked to do. An
 // interstitial shows only once loaded (opened, then dismissed), else it fails; a banner loads.
+// Once started, it reports finished a frame later, after startSDK has returned.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -27,6 +29,15 @@ namespace SDK.Api
         public void startSDK()
         {
             Debug.Log("SDK: started");
+            GameObject runner = new GameObject("~SDK");
+            UnityEngine.Object.DontDestroyOnLoad(runner);
+            runner.AddComponent<SDKRunner>().StartCoroutine(Finish(runner));
+        }
+
+        IEnumerator Finish(GameObject runner)
+        {
+            yield return null;
+            UnityEngine.Object.Destroy(runner);
             if (SDKFinishedListener != null) SDKFinishedListener(this, EventArgs.Empty);
             if (SDKFinishedExcuteListener != null) SDKFinishedExcuteListener(this, EventArgs.Empty);
         }
@@ -34,6 +45,9 @@ namespace SDK.Api
         public void showTest(string message) { Debug.Log("SDK: " + message); }
         public void exitApp() { Application.Quit(); }
     }
+
+    /// <summary>Runs the SDK's report on the engine's frames.</summary>
+    public class SDKRunner : MonoBehaviour { }
 
     public class GAControl
     {
