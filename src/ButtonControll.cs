@@ -114,7 +114,7 @@ public class ButtonControll : MonoBehaviour
             MasterAudio.StopEverything();
             AudioControll._audi.openbg("menu");
         }
-        timeEner = (int)(DateTime.Now - (DateTime.ParseExact(PlayerPrefs.GetString("oriEner", DateTime.Now.ToString("ddd dd MMM h:mm tt yyyy")), ("ddd dd MMM h:mm tt yyyy"), CultureInfo.InvariantCulture))).TotalSeconds;
+        timeEner = (int)(DateTime.Now - (DateTime.ParseExact(PlayerPrefs.GetString("oriEner", DateTime.Now.ToString("ddd dd MMM h:mm tt yyyy", CultureInfo.InvariantCulture)), ("ddd dd MMM h:mm tt yyyy"), CultureInfo.InvariantCulture))).TotalSeconds;
 
         checktime = 600 - (timeEner % 600);
         int _plus = timeEner / 600;
@@ -126,10 +126,10 @@ public class ButtonControll : MonoBehaviour
         }
         else
         {
-            DateTime _date = DateTime.Now.AddMilliseconds(-(checktime / 60));
-            _date = _date.AddSeconds(-(checktime % 60));
+            DateTime _date = DateTime.Now.AddMinutes(-((600 - checktime) / 60));
+            _date = _date.AddSeconds(-((600 - checktime) % 60));
 
-            PlayerPrefs.SetString("oriEner", _date.ToString("ddd dd MMM h:mm tt yyyy"));
+            PlayerPrefs.SetString("oriEner", _date.ToString("ddd dd MMM h:mm tt yyyy", CultureInfo.InvariantCulture));
         }
         AudioControll._audi.openbg("menu");
 
@@ -192,14 +192,14 @@ public class ButtonControll : MonoBehaviour
     {
         if (PlayerPrefs.GetInt("energy", 10) < 10)
         {
-            timeEner = (int)(DateTime.Now - (DateTime.ParseExact(PlayerPrefs.GetString("oriEner", DateTime.Now.ToString("ddd dd MMM h:mm tt yyyy")), ("ddd dd MMM h:mm tt yyyy"), CultureInfo.InvariantCulture))).TotalSeconds;
+            timeEner = (int)(DateTime.Now - (DateTime.ParseExact(PlayerPrefs.GetString("oriEner", DateTime.Now.ToString("ddd dd MMM h:mm tt yyyy", CultureInfo.InvariantCulture)), ("ddd dd MMM h:mm tt yyyy"), CultureInfo.InvariantCulture))).TotalSeconds;
             checktime = 600 - (timeEner % 600);
-            if (checktime == 0)
+            if (timeEner >= 600)
             {
                 Debug.Log("aaaa");
                 PlayerPrefs.SetInt("energy", PlayerPrefs.GetInt("energy") + 1);
                 DateTime _dd = System.DateTime.Now;
-                string _enerOri = _dd.ToString("ddd dd MMM h:mm tt yyyy");
+                string _enerOri = _dd.ToString("ddd dd MMM h:mm tt yyyy", CultureInfo.InvariantCulture);
                 PlayerPrefs.SetString("oriEner", _enerOri);
             }
         }
@@ -276,7 +276,7 @@ public class ButtonControll : MonoBehaviour
         if (PlayerPrefs.GetInt("energy", 10) == 10)
         {
             DateTime _dd = System.DateTime.Now;
-            string _enerOri = _dd.ToString("ddd dd MMM h:mm tt yyyy");
+            string _enerOri = _dd.ToString("ddd dd MMM h:mm tt yyyy", CultureInfo.InvariantCulture);
             PlayerPrefs.SetString("oriEner", _enerOri);
         }
         if (PlayerPrefs.GetInt("energy", 10) > 0)

@@ -47,7 +47,7 @@ public class FacebookInGame : MonoBehaviour {
             return;
         }
         
-        if (result != null)
+        if (result != null && result.Error == null)
         {
             if (GetLeaderBoardControl.id == result.ResultDictionary["id"].ToString())
                 return;

@@ -45,6 +45,10 @@ public class GetLeaderBoardControl : MonoBehaviour {
             // Initialize the Facebook SDK
             FB.Init(InitFB, Onhiden);
         }
+        else
+        {
+            InitFB();
+        }
        
        
 
@@ -92,6 +96,12 @@ public class GetLeaderBoardControl : MonoBehaviour {
 
     void DialogName(IResult result)
     {
+        if (result.Error != null)
+        {
+            Debug.Log(result.Error);
+            GetListTop();
+            return;
+        }
         name = result.ResultDictionary["first_name"].ToString() + " "+ result.ResultDictionary["last_name"].ToString();
 
         // Names of 10 or more characters keep their first 10 plus "...". For example, 15

@@ -53,7 +53,10 @@ public class SDKManager : MonoBehaviour
 
 	public void TrackScreenView(string id)
 	{
-		gaControl.trackScreenView (id);
+		if (gaControl != null) 
+		{
+			gaControl.trackScreenView (id);
+		}
 	}
 	
 	#region Inter Ad
@@ -82,7 +85,10 @@ public class SDKManager : MonoBehaviour
 	public void Quit()
 	{
 		sdkControl.exitApp ();
-		lbControl.disConnect ();
+		if (lbControl != null) 
+		{
+			lbControl.disConnect ();
+		}
 	}
 	
 	public void ShowAds(string id)

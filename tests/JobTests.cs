@@ -34,10 +34,13 @@ public class JobTests
         PlayerPrefs.SetString("oriEner", DateTime.Now.AddMinutes(-25).ToString("ddd dd MMM h:mm tt yyyy", CultureInfo.InvariantCulture));
         Run.Start("Home");
         Assert.Equal("5/10", Run.Label("energyText"));
-        Assert.StartsWith("+ 1 in ", Run.Label("energyTimer"));
+        Assert.Matches(@"^\+ 1 in [345]:\d\d$", Run.Label("energyTimer"));
+        PlayerPrefs.SetString("oriEner", DateTime.Now.AddMinutes(-10).ToString("ddd dd MMM h:mm tt yyyy", CultureInfo.InvariantCulture));
+        Run.Do("wait 0.1");
+        Assert.Equal("6/10", Run.Label("energyText"));
         Run.Do("tap ButtonControll play", "wait 1");
         Assert.Equal("Game", Application.loadedLevelName);
-        Assert.Equal(4, Run.Pref("energy"));
+        Assert.Equal(5, Run.Pref("energy"));
     }
 
     [Fact]
@@ -333,6 +336,10 @@ public class JobTests
         Run.Do("wait 5.1", "tap SDKManager Quit");
         Assert.Contains("loaded inter9", Run.Output.ToString());
         Assert.True(Engine.Quitting);
+        SDKManager plain = new GameObject("plainSDK").AddComponent<SDKManager>();
+        plain.InterIds = new string[0];
+        Run.Do("wait 0.1", "tap plainSDK TrackScreenView Shop");
+        Assert.DoesNotContain("Exception", Run.Output.ToString());
     }
 
     [Fact]

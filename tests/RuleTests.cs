@@ -44,6 +44,19 @@ public class RuleTests
     }
 
     [Fact]
+    public void TheEnergyClockIsSavedInOneFormatWhateverTheLanguage()
+    {
+        Run.Reset();
+        PlayerPrefs.SetInt("energy", 3);
+        Run.Start("Home");
+        CultureInfo.CurrentCulture = new CultureInfo("fr-FR");
+        Run.Do("tap ButtonControll home", "wait 0.1");
+        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+        DateTime.ParseExact(PlayerPrefs.GetString("oriEner"), "ddd dd MMM h:mm tt yyyy", CultureInfo.InvariantCulture);
+        Assert.DoesNotContain("FormatException", Run.Output.ToString());
+    }
+
+    [Fact]
     public void ASavedGoldAmountSurvivesAStartFromLogo()
     {
         Run.Reset();
