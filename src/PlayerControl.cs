@@ -114,7 +114,7 @@ public class PlayerControl : MonoBehaviour {
 	bool checkSD;
 	void FixedUpdate(){
 	
-	    RaycastHit2D hit = Physics2D.Raycast ((Vector2)CheckDear.position, Vector3.up, 0.54f, layer);
+	    RaycastHit2D hit = Physics2D.Raycast (CheckDear.position, Vector3.up, 0.54f, layer);
 			if (hit.collider != null && hit.collider.gameObject.tag == "map") {
 				if(!hit.collider.GetComponent<BoxCollider2D>().usedByEffector){
 					_obsed = true;
@@ -123,8 +123,8 @@ public class PlayerControl : MonoBehaviour {
 		} else {
 			_obsed = false;
 		}
-		var overlapDear = Physics2D.OverlapCircle ((Vector2)CheckGround.position, 0.235f, layer);
-		if (_rig.velocity.y < 0 && overlapDear == null && checkfall) {
+		var overlapGround = Physics2D.OverlapCircle (CheckGround.position, 0.235f, layer);
+		if (_rig.velocity.y < 0 && overlapGround == null && checkfall) {
 
 			_ske.state.SetAnimation (0, "fall", false);
 			checkfall = false;
@@ -152,7 +152,7 @@ public class PlayerControl : MonoBehaviour {
 			}
 		}
 
-		RaycastHit2D[] hitGroup = Physics2D.RaycastAll ((Vector2)CheckGround.position, Vector3.down,Mathf.Infinity, 1 << 9);
+		RaycastHit2D[] hitGroup = Physics2D.RaycastAll (CheckGround.position, Vector3.down,Mathf.Infinity, 1 << 9);
 		if (hitGroup.Length == 0) {
 			shadow.gameObject.SetActive (false);
 		} else {
@@ -197,9 +197,9 @@ public class PlayerControl : MonoBehaviour {
 			for(int i=0;i<coindong.Count;i++){
 				if(coindong[i]!=null){
 				 if(coindong[i].transform.position.x<transform.position.x+6 && coindong[i].tag!="coinG"){
-					Transform usea =PoolManager.Pools["eff"].Spawn("effhoavang");
-					usea.transform.position = coindong[i].transform.position;
-					usea.parent = effPar;
+					Transform obj =PoolManager.Pools["eff"].Spawn("effhoavang");
+					obj.transform.position = coindong[i].transform.position;
+					obj.parent = effPar;
 					coindong[i].GetComponent<coinControll>().hoavang();
 			    	}
 				}
@@ -227,27 +227,27 @@ public class PlayerControl : MonoBehaviour {
 					_rig.velocity = new Vector2 (0, _jump);
 					_ske.state.SetAnimation (0, "jump", false);
 					stt = status.jump;
-					Transform usea =PoolManager.Pools["eff"].Spawn("efnhay");
-				usea.position = CheckGround.transform.position;
-						usea.parent = effPar;
+					Transform obj =PoolManager.Pools["eff"].Spawn("efnhay");
+				obj.position = CheckGround.transform.position;
+						obj.parent = effPar;
 					AudioControll._audi.opensound ("jump");
 				} 
 				else if (stt == status.jump) {
 					_rig.velocity = new Vector2 (0, _doublejump);
 					_ske.state.SetAnimation (0, "jump1", false);
 					stt = status.jump1;
-					Transform usea =PoolManager.Pools["eff"].Spawn("effdoublejump");
-				usea.transform.position = CheckGround.position;
-						usea.parent = effPar;
+					Transform obj =PoolManager.Pools["eff"].Spawn("effdoublejump");
+				obj.transform.position = CheckGround.position;
+						obj.parent = effPar;
 					transform.eulerAngles = Vector3.zero;
 					AudioControll._audi.opensound ("jump");
 				} else if (stt == status.jump1 && !jump3 && _thu == thu.blue) {
 					_rig.velocity = new Vector2 (0, _doublejump);
 					_ske.state.SetAnimation (0, "jump1", false);
 					stt = status.jump1;
-					Transform usea =PoolManager.Pools["eff"].Spawn("effdoublejump");
-				usea.transform.position = CheckGround.position;
-						usea.parent = effPar;
+					Transform obj =PoolManager.Pools["eff"].Spawn("effdoublejump");
+				obj.transform.position = CheckGround.position;
+						obj.parent = effPar;
 					jump3 = true;
 					AudioControll._audi.opensound ("jump");
 				}
@@ -292,9 +292,9 @@ public class PlayerControl : MonoBehaviour {
 			_namcham = false;
 		}
 		CameraControl.speed = 6;
-		Transform usea =PoolManager.Pools["eff"].Spawn("effeat");
-				usea.position = transform.position ;
-				usea.parent = Camera.main.transform;
+		Transform obj =PoolManager.Pools["eff"].Spawn("effeat");
+				obj.position = transform.position ;
+				obj.parent = Camera.main.transform;
 		LeanTween.cancel(gameObject);
 		gameObject.layer = LayerMask.NameToLayer ("Player");
 		StopCoroutine ("anifly");
@@ -342,9 +342,9 @@ public class PlayerControl : MonoBehaviour {
 			_namcham = false;
 		}
 		_nodie = true;
-		Transform usea =PoolManager.Pools["eff"].Spawn("effeat");
-				usea.position = transform.position ;
-				usea.parent = Camera.main.transform;
+		Transform obj =PoolManager.Pools["eff"].Spawn("effeat");
+				obj.position = transform.position ;
+				obj.parent = Camera.main.transform;
 		StopCoroutine ("anifly");
 		destroyAll ();
 		LeanTween.cancel(gameObject);
@@ -373,9 +373,9 @@ public class PlayerControl : MonoBehaviour {
 		}
 		AudioControll._audi.opensound ("fall_pit");
 		efnamcham.SetActive (false);
-		Transform usea =PoolManager.Pools["eff"].Spawn("effeat");
-				usea.position = transform.position ;
-				usea.parent = Camera.main.transform;
+		Transform obj =PoolManager.Pools["eff"].Spawn("effeat");
+				obj.position = transform.position ;
+				obj.parent = Camera.main.transform;
 	}
 
 	public void changeThu(){
@@ -404,7 +404,7 @@ public class PlayerControl : MonoBehaviour {
 			}
 		}
 		else {
-			_ske.state.SetAnimation (0, (tem), false).time = timetem;
+			_ske.state.SetAnimation (0, tem, false).time = timetem;
 		}
 	} 
 	public void backtoNone(){
@@ -412,9 +412,9 @@ public class PlayerControl : MonoBehaviour {
 		AudioControll._audi.opensound ("fall_pit");
 		_thu = thu.nor;
 		changeThu ();
-		Transform usea =PoolManager.Pools["eff"].Spawn("effeat");
-				usea.position = transform.position ;
-				usea.parent = Camera.main.transform;
+		Transform obj =PoolManager.Pools["eff"].Spawn("effeat");
+				obj.position = transform.position ;
+				obj.parent = Camera.main.transform;
 		_box.size = new Vector2 (0.45f, _box.size.y);
 		destroyAll ();
 		gameObject.layer = LayerMask.NameToLayer ("Player");
@@ -440,9 +440,9 @@ public class PlayerControl : MonoBehaviour {
 			callnodie ();
 		}
 		efbigbody.SetActive (false);
-		Transform usea =PoolManager.Pools["eff"].Spawn("effeat");
-				usea.position = transform.position ;
-				usea.parent = Camera.main.transform;
+		Transform obj =PoolManager.Pools["eff"].Spawn("effeat");
+				obj.position = transform.position ;
+				obj.parent = Camera.main.transform;
 		transform.localScale = new Vector3 (1f, 1f, 1f);
 		destroyAll ();
 	}
@@ -465,9 +465,9 @@ public class PlayerControl : MonoBehaviour {
 		AudioControll._audi.opensound ("fall_pit");
 
 		destroyAll ();
-		Transform usea =PoolManager.Pools["eff"].Spawn("effeat");
-				usea.position = transform.position ;
-				usea.parent = Camera.main.transform;
+		Transform obj =PoolManager.Pools["eff"].Spawn("effeat");
+				obj.position = transform.position ;
+				obj.parent = Camera.main.transform;
 		
 	}
 
@@ -545,9 +545,9 @@ public class PlayerControl : MonoBehaviour {
 			if(_rig.velocity.y == 0 && countjump1 == 0 && _ske.AnimationName!="run"&& _item != item.fly){
 				_ske.state.SetAnimation (0, "run", true);
 				stt = status.run;
-				Transform usea =PoolManager.Pools["eff"].Spawn("efnhay");
-			usea.position = CheckGround.transform.position;
-					usea.parent = effPar;
+				Transform obj =PoolManager.Pools["eff"].Spawn("efnhay");
+			obj.position = CheckGround.transform.position;
+					obj.parent = effPar;
 				jump3 = false;
 				_chang = false;
 				changRun = false;
@@ -574,9 +574,9 @@ public class PlayerControl : MonoBehaviour {
 		{
 				_ske.state.SetAnimation (0, "run", true);
 				stt = status.run;
-				Transform usea =PoolManager.Pools["eff"].Spawn("efnhay");
-			usea.position = CheckGround.transform.position;
-					usea.parent = effPar;
+				Transform obj =PoolManager.Pools["eff"].Spawn("efnhay");
+			obj.position = CheckGround.transform.position;
+					obj.parent = effPar;
 				jump3 = false;
 				_chang = false;
 				changRun = false;
@@ -588,8 +588,8 @@ public class PlayerControl : MonoBehaviour {
 				 if (_item == item.bigbody) {
 					PoolManager.Pools["game"].Despawn (col.transform);
 					col.transform.parent = null;
-		            Transform usea =PoolManager.Pools["game"].Spawn("coinfly");
-					usea.position = col.transform.position+Vector3.up*0.5f;
+		            Transform obj =PoolManager.Pools["game"].Spawn("coinfly");
+					obj.position = col.transform.position+Vector3.up*0.5f;
 					AudioControll._audi.opensound ("jumpEne");
 				}else{
 				die ("HY SINH");
@@ -597,8 +597,8 @@ public class PlayerControl : MonoBehaviour {
 			} else {
 				PoolManager.Pools["game"].Despawn (col.transform);
 				col.transform.parent = null;
-					Transform usea =PoolManager.Pools["game"].Spawn("coinfly");
-					usea.position = col.transform.position+Vector3.up*0.5f;
+					Transform obj =PoolManager.Pools["game"].Spawn("coinfly");
+					obj.position = col.transform.position+Vector3.up*0.5f;
 				backtoNone ();
 			}
 		}
@@ -644,9 +644,9 @@ public class PlayerControl : MonoBehaviour {
 						stt = status.jump;
 						stt = status.jump;
 						col.transform.parent.GetComponent<enemyControl>().desTroyEnemy();
-						Transform usea =PoolManager.Pools["eff"].Spawn("effquaidie");
-				usea.position = (CheckGround.position + col.transform.position) / 2;
-						usea.eulerAngles = new Vector3(90,0,0);
+						Transform obj =PoolManager.Pools["eff"].Spawn("effquaidie");
+				obj.position = (CheckGround.position + col.transform.position) / 2;
+						obj.eulerAngles = new Vector3(90,0,0);
 					AudioControll._audi.opensound ("jumpEne");
 					if(PlayerPrefs.GetInt("mission")<9 && PlayerPrefs.GetInt("mission") >6 && PlayerPrefs.GetInt("checkmission") == 0){
 				PlayerPrefs.SetInt("countmission" , PlayerPrefs.GetInt("countmission")+1);
@@ -679,9 +679,9 @@ public class PlayerControl : MonoBehaviour {
 					stt = status.jump;
 					stt = status.jump;
 					col.transform.parent.GetComponent<enemyControl> ().desTroyEnemy ();
-					Transform usea = PoolManager.Pools ["eff"].Spawn ("effquaidie");
-					usea.position = (CheckGround.position + col.transform.position) / 2;
-					usea.eulerAngles = new Vector3 (90, 0, 0);
+					Transform obj = PoolManager.Pools ["eff"].Spawn ("effquaidie");
+					obj.position = (CheckGround.position + col.transform.position) / 2;
+					obj.eulerAngles = new Vector3 (90, 0, 0);
 					AudioControll._audi.opensound ("jumpEne");
 					if (PlayerPrefs.GetInt ("mission") < 9 && PlayerPrefs.GetInt ("mission") > 6 && PlayerPrefs.GetInt ("checkmission") == 0) {
 						PlayerPrefs.SetInt ("countmission", PlayerPrefs.GetInt ("countmission") + 1);
@@ -718,9 +718,9 @@ public class PlayerControl : MonoBehaviour {
 			Invoke ("backtoNone",PlayerPrefs.GetFloat("timelvthu"+(int)_thu,4.5f));
 			col.transform.parent = null;
 			PoolManager.Pools["game"].Despawn (col.transform);
-			Transform usea =PoolManager.Pools["eff"].Spawn("effeat");
-				usea.position = transform.position ;
-				usea.parent = Camera.main.transform;
+			Transform obj =PoolManager.Pools["eff"].Spawn("effeat");
+				obj.position = transform.position ;
+				obj.parent = Camera.main.transform;
 			
 			        effthu.SetActive(true);
 				Time.timeScale = 0;
@@ -740,9 +740,9 @@ public class PlayerControl : MonoBehaviour {
 			PoolManager.Pools["game"].Despawn (col.transform);
 			col.transform.parent = null;
 			itemindex = 0;
-					Transform usea =PoolManager.Pools["eff"].Spawn("effeat");
-				usea.position = col.transform.position ;
-				usea.parent = Camera.main.transform;
+					Transform obj =PoolManager.Pools["eff"].Spawn("effeat");
+				obj.position = col.transform.position ;
+				obj.parent = Camera.main.transform;
 			LeanTween.cancel(gameObject);
 			transform.eulerAngles = Vector3.zero;
 			}}
@@ -753,9 +753,9 @@ public class PlayerControl : MonoBehaviour {
 						PoolManager.Pools["game"].Despawn (col.transform);
 						col.transform.parent = null;
 						itemindex = 1;
-					Transform usea =PoolManager.Pools["eff"].Spawn("effeat");
-				usea.position = col.transform.position ;
-				usea.parent = Camera.main.transform;
+					Transform obj =PoolManager.Pools["eff"].Spawn("effeat");
+				obj.position = col.transform.position ;
+				obj.parent = Camera.main.transform;
 							AudioControll._audi.opensound ("collect_boost_magnet");
 						 Invoke ("unNamcham",PlayerPrefs.GetFloat("timelvitemnamcham",3.5f));
 			
@@ -773,9 +773,9 @@ public class PlayerControl : MonoBehaviour {
 			itemindex = 2;
 			PoolManager.Pools["game"].Despawn (col.transform);
 			col.transform.parent = null;
-					Transform usea =PoolManager.Pools["eff"].Spawn("effeat");
-				usea.position = col.transform.position ;
-				usea.parent = Camera.main.transform;
+					Transform obj =PoolManager.Pools["eff"].Spawn("effeat");
+				obj.position = col.transform.position ;
+				obj.parent = Camera.main.transform;
 			LeanTween.cancel(gameObject);
 			AudioControll._audi.opensound("collect_boost_grow");
 			transform.eulerAngles = Vector3.zero;
@@ -789,9 +789,9 @@ public class PlayerControl : MonoBehaviour {
 	}
 	backnodie ();
 			itemindex = 3;
-					Transform usea =PoolManager.Pools["eff"].Spawn("effeat");
-				usea.position = col.transform.position ;
-				usea.parent = Camera.main.transform;
+					Transform obj =PoolManager.Pools["eff"].Spawn("effeat");
+				obj.position = col.transform.position ;
+				obj.parent = Camera.main.transform;
 			PoolManager.Pools["game"].Despawn (col.transform);
 			col.transform.parent = null;
 			eateBig ();
@@ -800,9 +800,9 @@ public class PlayerControl : MonoBehaviour {
 			transform.eulerAngles = Vector3.zero;
 				}
 		if (col.gameObject.tag == "coin") {
-					Transform usea =PoolManager.Pools["eff"].Spawn("efftien");
-			usea.transform.position = col.transform.position;
-					usea.parent = effPar;
+					Transform obj =PoolManager.Pools["eff"].Spawn("efftien");
+			obj.transform.position = col.transform.position;
+					obj.parent = effPar;
 			col.GetComponent<coinControll>().despawm();
 			score++;
 			checkBonus++;
@@ -820,9 +820,9 @@ public class PlayerControl : MonoBehaviour {
 			AudioControll._audi.opensound ("coinCU");
 		}
 		if(col.gameObject.tag == "coinSL"){
-					Transform usea =PoolManager.Pools["eff"].Spawn("efftien");
-			usea.transform.position = col.transform.position;
-					usea.parent = effPar;
+					Transform obj =PoolManager.Pools["eff"].Spawn("efftien");
+			obj.transform.position = col.transform.position;
+					obj.parent = effPar;
 			col.GetComponent<coinControll>().despawm();
 			score+=2;
 			checkBonus++;
@@ -840,9 +840,9 @@ public class PlayerControl : MonoBehaviour {
 			AudioControll._audi.opensound ("coinsil");
 		}
 		if (col.gameObject.tag == "coinG") {
-					Transform usea =PoolManager.Pools["eff"].Spawn("efftien");
-			usea.transform.position = col.transform.position;
-					usea.parent = effPar;
+					Transform obj =PoolManager.Pools["eff"].Spawn("efftien");
+			obj.transform.position = col.transform.position;
+					obj.parent = effPar;
 			col.GetComponent<coinControll>().despawm();
 			score +=3;
 			lbScore.text = score + "";
@@ -870,9 +870,9 @@ public class PlayerControl : MonoBehaviour {
 		}
 			
 		if (col.gameObject.tag == "coinfly") {
-		 Transform usea =PoolManager.Pools["eff"].Spawn("efftien");
-			usea.transform.position = col.transform.position;
-					usea.parent = effPar;
+		 Transform obj =PoolManager.Pools["eff"].Spawn("efftien");
+			obj.transform.position = col.transform.position;
+					obj.parent = effPar;
 			PoolManager.Pools["game"].Despawn (col.transform.parent);
 			score +=3;
 			lbScore.text = score + "";
