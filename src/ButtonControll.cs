@@ -114,7 +114,7 @@ public class ButtonControll : MonoBehaviour
             MasterAudio.StopEverything();
             AudioControll._audi.openbg("menu");
         }
-        timeEner = (int)(DateTime.Now - (DateTime.ParseExact(PlayerPrefs.GetString("oriEner", DateTime.Now.ToString("ddd dd MMM h:mm tt yyyy", CultureInfo.InvariantCulture)), ("ddd dd MMM h:mm tt yyyy"), CultureInfo.InvariantCulture))).TotalSeconds;
+        timeEner = (int)(DateTime.Now - (DateTime.ParseExact(PlayerPrefs.GetString("oriEner", DateTime.Now.ToString("ddd dd MMM h:mm tt yyyy", CultureInfo.InvariantCulture)), "ddd dd MMM h:mm tt yyyy", CultureInfo.InvariantCulture))).TotalSeconds;
 
         checktime = 600 - (timeEner % 600);
         int _plus = timeEner / 600;
@@ -155,8 +155,8 @@ public class ButtonControll : MonoBehaviour
             _lb[4].text = IAPManager.instance.listItem["mountain_of_gems"];
         }
 
-        int _cd = Convert.ToInt32(PlayerPrefs.GetString("SLpet", "lvpet1")[PlayerPrefs.GetString("SLpet", "lvpet1").Length - 1].ToString());
-        if (_cd == 2)
+        int _pet = Convert.ToInt32(PlayerPrefs.GetString("SLpet", "lvpet1")[PlayerPrefs.GetString("SLpet", "lvpet1").Length - 1].ToString());
+        if (_pet == 2)
         {
             _thu.skeletonDataAsset = _skedata1[1];
             _thu.Reset();
@@ -167,7 +167,7 @@ public class ButtonControll : MonoBehaviour
         }
         else
         {
-            _thu.skeletonDataAsset = _skedata1[_cd - 1];
+            _thu.skeletonDataAsset = _skedata1[_pet - 1];
             _thu.gameObject.GetComponent<BoxCollider2D>().enabled = true;
             _rig.isKinematic = false;
             _ani.enabled = false;
@@ -192,15 +192,13 @@ public class ButtonControll : MonoBehaviour
     {
         if (PlayerPrefs.GetInt("energy", 10) < 10)
         {
-            timeEner = (int)(DateTime.Now - (DateTime.ParseExact(PlayerPrefs.GetString("oriEner", DateTime.Now.ToString("ddd dd MMM h:mm tt yyyy", CultureInfo.InvariantCulture)), ("ddd dd MMM h:mm tt yyyy"), CultureInfo.InvariantCulture))).TotalSeconds;
+            timeEner = (int)(DateTime.Now - (DateTime.ParseExact(PlayerPrefs.GetString("oriEner", DateTime.Now.ToString("ddd dd MMM h:mm tt yyyy", CultureInfo.InvariantCulture)), "ddd dd MMM h:mm tt yyyy", CultureInfo.InvariantCulture))).TotalSeconds;
             checktime = 600 - (timeEner % 600);
             if (timeEner >= 600)
             {
                 Debug.Log("aaaa");
                 PlayerPrefs.SetInt("energy", PlayerPrefs.GetInt("energy") + 1);
-                DateTime _dd = System.DateTime.Now;
-                string _enerOri = _dd.ToString("ddd dd MMM h:mm tt yyyy", CultureInfo.InvariantCulture);
-                PlayerPrefs.SetString("oriEner", _enerOri);
+                PlayerPrefs.SetString("oriEner", DateTime.Now.ToString("ddd dd MMM h:mm tt yyyy", CultureInfo.InvariantCulture));
             }
         }
     }
@@ -275,9 +273,7 @@ public class ButtonControll : MonoBehaviour
         GameObject.Find("may(Clone)").GetComponent<maycontrol>().outplay();
         if (PlayerPrefs.GetInt("energy", 10) == 10)
         {
-            DateTime _dd = System.DateTime.Now;
-            string _enerOri = _dd.ToString("ddd dd MMM h:mm tt yyyy", CultureInfo.InvariantCulture);
-            PlayerPrefs.SetString("oriEner", _enerOri);
+            PlayerPrefs.SetString("oriEner", DateTime.Now.ToString("ddd dd MMM h:mm tt yyyy", CultureInfo.InvariantCulture));
         }
         if (PlayerPrefs.GetInt("energy", 10) > 0)
         {

@@ -16,9 +16,9 @@ public class ChangSpriteChar : MonoBehaviour {
             _ske.skeletonDataAsset = _skeData[1];
         }
         _ske.Reset();
-        foreach(Material _uu in _mat)
+        foreach(Material _material in _mat)
         {
-            _uu.SetColor("_TintColor",new Color(0.5f,0.5f,0.5f,1));
+            _material.SetColor("_TintColor",new Color(0.5f,0.5f,0.5f,1));
         }
 }
 }

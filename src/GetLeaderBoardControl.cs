@@ -107,7 +107,7 @@ public class GetLeaderBoardControl : MonoBehaviour {
         // Names of 10 or more characters keep their first 10 plus "...". For example, 15
         // characters become 10 + "...". Exactly 10 also gains "...".
         if (name.Length>= 10) {
-            name = (name.Remove(10, name.Length - 10)) + "...";
+            name = name.Remove(10, name.Length - 10) + "...";
         }
 
         // Email is optional in the result. Without it, the previous static value is sent.
@@ -138,37 +138,37 @@ public class GetLeaderBoardControl : MonoBehaviour {
     {
         if (result)
         {
-            JsonData photoJdata = JsonMapper.ToObject(data);
+            JsonData json = JsonMapper.ToObject(data);
 
             userPrifile ups = new userPrifile();
-            ups.facebookID = photoJdata["score"]["player"]["fb_id"].ToString();
-            ups.name = WWW.UnEscapeURL(photoJdata["score"]["player"]["fb_name"].ToString());
-            ups.score = Convert.ToInt32(photoJdata["score"]["player"]["score"].ToString());
+            ups.facebookID = json["score"]["player"]["fb_id"].ToString();
+            ups.name = WWW.UnEscapeURL(json["score"]["player"]["fb_name"].ToString());
+            ups.score = Convert.ToInt32(json["score"]["player"]["score"].ToString());
             ups.email = WWW.UnEscapeURL(email);
             ups.urlImage = "http://graph.facebook.com/" + id + "/picture?type=small";
             ups.birthday = birthday;
-            ups.position = photoJdata["score"]["player"]["position"].ToString();
+            ups.position = json["score"]["player"]["position"].ToString();
             // Slot 0 is always overwritten with the player's own entry.
             _listUser[0] = ups;
 
             // Keeps the local best at least as high as the server's score.
-            if (Convert.ToInt32(photoJdata["score"]["player"]["score"].ToString()) > PlayerPrefs.GetInt("best"))
+            if (Convert.ToInt32(json["score"]["player"]["score"].ToString()) > PlayerPrefs.GetInt("best"))
             {
-                PlayerPrefs.SetInt("best", Convert.ToInt32(photoJdata["score"]["player"]["score"].ToString()));
+                PlayerPrefs.SetInt("best", Convert.ToInt32(json["score"]["player"]["score"].ToString()));
             }
            
 
 
-            for (int i = 0; i < photoJdata["score"]["list_top"].Count; i++)
+            for (int i = 0; i < json["score"]["list_top"].Count; i++)
             {
                 userPrifile _ups = new userPrifile();
-                _ups.facebookID = photoJdata["score"]["list_top"][i]["fb_id"].ToString();
+                _ups.facebookID = json["score"]["list_top"][i]["fb_id"].ToString();
 
-                _ups.name = WWW.UnEscapeURL(photoJdata["score"][1][i]["fb_name"].ToString());
-                _ups.score = Convert.ToInt32(photoJdata["score"][1][i]["score"].ToString());
-                _ups.urlImage = "http://graph.facebook.com/" + photoJdata["score"]["list_top"][i]["fb_id"].ToString() + "/picture?type=square" ;
+                _ups.name = WWW.UnEscapeURL(json["score"][1][i]["fb_name"].ToString());
+                _ups.score = Convert.ToInt32(json["score"][1][i]["score"].ToString());
+                _ups.urlImage = "http://graph.facebook.com/" + json["score"]["list_top"][i]["fb_id"].ToString() + "/picture?type=square" ;
 
-                _ups.position = photoJdata["score"]["list_top"][i]["position"].ToString();
+                _ups.position = json["score"]["list_top"][i]["position"].ToString();
 
                 // More than ten entries would index past the eleven slots and throw.
                 _listUser[i+1] = _ups;

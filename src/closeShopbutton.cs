@@ -27,8 +27,8 @@ public class closeShopbutton : MonoBehaviour
 			_nv.skeletonDataAsset = _skeData[1];
 		}
 		_nv.Reset();
-		int a = System.Convert.ToInt32(PlayerPrefs.GetString("SLpet" , "lvpet1")[PlayerPrefs.GetString("SLpet" , "lvpet1").Length -1].ToString());
-		if(a == 2)
+		int pet = System.Convert.ToInt32(PlayerPrefs.GetString("SLpet" , "lvpet1")[PlayerPrefs.GetString("SLpet" , "lvpet1").Length -1].ToString());
+		if(pet == 2)
 		{
 			_thu.skeletonDataAsset = _skedata1[1];
 			_thu.Reset();
@@ -40,7 +40,7 @@ public class closeShopbutton : MonoBehaviour
 		}
 		else
 		{
-			_thu.skeletonDataAsset = _skedata1[a-1];
+			_thu.skeletonDataAsset = _skedata1[pet-1];
 			_thu.gameObject.GetComponent<BoxCollider2D>().enabled = true;
 			_rig.isKinematic = false;
 			_ani.enabled = false;
