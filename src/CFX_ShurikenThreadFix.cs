@@ -5,7 +5,7 @@ public class CFX_ShurikenThreadFix : MonoBehaviour
 {
 
     ParticleSystem[] systems;
-    new void OnEnable()
+    void OnEnable()
     {
         systems = GetComponentsInChildren<ParticleSystem>();
         foreach (var ps in systems)

@@ -36,9 +36,7 @@ public class dailybonusControl : MonoBehaviour {
 			PlayerPrefs.SetInt("gold",PlayerPrefs.GetInt("gold") + (MainstartControl.indexbonus+1)*100);
 			gameObject.SetActive(false);
 			PlayerPrefs.SetInt("dailybonuscollect",1);
-			System.DateTime dt = System.DateTime.Today;
-			string dateString = string.Format("{0:M/d/yyyy}", dt);
-			PlayerPrefs.SetString("daydaily",dateString);
+			PlayerPrefs.SetString("daydaily",string.Format("{0:M/d/yyyy}", System.DateTime.Today));
 		}
 }
 }

@@ -68,7 +68,7 @@ public class enemyControl : MonoBehaviour {
 	}
 	void deactive()
 	{
-		if(gameObject.activeInHierarchy == transform)
+		if(gameObject.activeInHierarchy)
 		{
 			PoolManager.Pools["game"].Despawn(transform);
 			transform.parent = null;

@@ -17,9 +17,7 @@ public class missionlbControl : MonoBehaviour {
 		Invoke("di",1.5f);
 		// Marks the daily bonus as pending and stores today's date as M/d/yyyy.
 		PlayerPrefs.SetInt("dailybonuscheck", 1);
-		System.DateTime dt = System.DateTime.Today;
-		string dateString = string.Format("{0:M/d/yyyy}", dt);
-		PlayerPrefs.SetString("daydaily",dateString);
+		PlayerPrefs.SetString("daydaily",string.Format("{0:M/d/yyyy}", System.DateTime.Today));
 	}
 	void di()
 	{
