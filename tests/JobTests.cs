@@ -1,4 +1,4 @@
-// One short test a job of ../shared/JOBS.md, each through the example host's levels and commands.
+// One short test for each job of the game, through the example host's levels and commands.
 using System;
 using System.Globalization;
 using System.Linq;
@@ -14,7 +14,7 @@ public class JobTests
     static Rigidbody2D Body { get { return Run.Find<Rigidbody2D>("player"); } }
 
     [Fact]
-    public void J01_LogoWaitsThenSplashGoesHomeKeepingAudioAndSdk()
+    public void LogoWaitsThenSplashGoesHomeKeepingAudioAndSdk()
     {
         Run.Reset();
         Run.Start("Logo", "wait 2");
@@ -27,7 +27,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J02_EnergyComesBackEveryTenMinutesAndPlaySpendsOne()
+    public void EnergyComesBackEveryTenMinutesAndPlaySpendsOne()
     {
         Run.Reset();
         PlayerPrefs.SetInt("energy", 3);
@@ -44,7 +44,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J03_SeventeenGemsFillEnergyOnceThenAFullTankIsRefused()
+    public void SeventeenGemsFillEnergyOnceThenAFullTankIsRefused()
     {
         Run.Reset();
         PlayerPrefs.SetInt("energy", 0);
@@ -59,7 +59,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J04_PanelsOpenAndCloseWithTheirTweens()
+    public void PanelsOpenAndCloseWithTheirTweens()
     {
         Run.Reset();
         PlayerPrefs.SetInt("energy", 0);
@@ -79,7 +79,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J05_MusicAndSoundSwitchesAreSavedAndObeyed()
+    public void MusicAndSoundSwitchesAreSavedAndObeyed()
     {
         Run.Reset();
         Run.Start("Home", "tap ButtonControll settingbutton", "tap bg clickdown");
@@ -93,7 +93,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J06_AGemPackLeftUnpaidClosesTheLoadingAndKeepsTheGems()
+    public void AGemPackLeftUnpaidClosesTheLoadingAndKeepsTheGems()
     {
         Run.Reset();
         Run.Start("Home", "tap ButtonControll pile");
@@ -103,7 +103,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J07_BuyingAnItemLevelSpendsItsPriceAndStoresItsTime()
+    public void BuyingAnItemLevelSpendsItsPriceAndStoresItsTime()
     {
         Run.Reset();
         PlayerPrefs.SetInt("gold", 1000);
@@ -121,7 +121,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J08_PetsAndCharactersAreChosenUpgradedAndShownOnClose()
+    public void PetsAndCharactersAreChosenUpgradedAndShownOnClose()
     {
         Run.Reset();
         PlayerPrefs.SetInt("gold", 3700);
@@ -151,7 +151,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J09_TheRunScrollsCountsMetresAndJumps()
+    public void TheRunScrollsCountsMetresAndJumps()
     {
         Run.Reset();
         Run.Game();
@@ -172,7 +172,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J10_CoinsScoreByKindAndFillTheTreasureBar()
+    public void CoinsScoreByKindAndFillTheTreasureBar()
     {
         Run.Reset();
         Run.Game("hit coin", "hit coinSL", "hit coinG");
@@ -183,7 +183,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J11_PowerUpsLastTheirUpgradedTimeAndPetsStopTimeForTheirPopup()
+    public void PowerUpsLastTheirUpgradedTimeAndPetsStopTimeForTheirPopup()
     {
         Run.Reset();
         PlayerPrefs.SetFloat("timelvitembay", 1);
@@ -206,7 +206,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J12_StompsBounceAndSideHitsKill()
+    public void StompsBounceAndSideHitsKill()
     {
         Run.Reset();
         Run.Game();
@@ -221,7 +221,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J13_TheCameraAtAChunksEndBringsTheNextAndThePassedOneGoes()
+    public void TheCameraAtAChunksEndBringsTheNextAndThePassedOneGoes()
     {
         Run.Reset();
         Run.Game("touch Camera End");
@@ -232,7 +232,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J14_RunningTheMetresOfTodaysMissionPaysItsGold()
+    public void RunningTheMetresOfTodaysMissionPaysItsGold()
     {
         Run.Reset();
         Run.Game("wait 0.5");
@@ -247,7 +247,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J15_ARevivePaysGemsThatGrowWithEachRevive()
+    public void ARevivePaysGemsThatGrowWithEachRevive()
     {
         Run.Reset();
         Run.Game("hit obs", "wait 1");
@@ -263,7 +263,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J16_PauseStopsTimeUntilResumedAndHomeLeaves()
+    public void PauseStopsTimeUntilResumedAndHomeLeaves()
     {
         Run.Reset();
         Run.Game("key Escape");
@@ -282,7 +282,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J17_ResultsAddBonusesKeepTheBestAndPayTheDailyBonus()
+    public void ResultsAddBonusesKeepTheBestAndPayTheDailyBonus()
     {
         Run.Reset();
         PlayerPrefs.SetInt("indexbonus", 2);
@@ -302,7 +302,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J18_LoginPushesTheBestAndTheBoardShowsIt()
+    public void LoginPushesTheBestAndTheBoardShowsIt()
     {
         Run.Reset();
         Environment.SetEnvironmentVariable("FB_ID", "1801");
@@ -323,7 +323,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J19_AdsShowWhenLoadedReloadAndRetryAfterFailing()
+    public void AdsShowWhenLoadedReloadAndRetryAfterFailing()
     {
         Run.Reset();
         Run.Start("Logo", "tap SDKManager ShowAds inter1", "tap SDKManager ShowAds inter9", "tap SDKManager TrackScreenView Home");
@@ -343,7 +343,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J20_CartoonEffectsStopMoveAndGoAway()
+    public void CartoonEffectsStopMoveAndGoAway()
     {
         Run.Reset();
         Run.Start("Demo");
@@ -361,7 +361,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J21_InventorySlotsShowTheirItemsAndSwapWithTheCursor()
+    public void InventorySlotsShowTheirItemsAndSwapWithTheCursor()
     {
         Run.Reset();
         Run.Start("Demo");
@@ -376,7 +376,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J22_FacebookDemoMenusLogAnEventRefreshAndGetALink()
+    public void FacebookDemoMenusLogAnEventRefreshAndGetALink()
     {
         Run.Reset();
         Run.Start("Demo", "gui Log FB App Event", "gui Refresh Access Token", "gui Get App Link");
@@ -388,7 +388,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J23_RotateTimelineTurnsABoneBetweenKeysBlendedByAlpha()
+    public void RotateTimelineTurnsABoneBetweenKeysBlendedByAlpha()
     {
         Skeleton skeleton = new Skeleton();
         skeleton.bones.Add(new Bone(new BoneData { rotation = 10 }));
@@ -402,7 +402,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J24_WebRequestsCallBackWithTheBodyOrTheError()
+    public void WebRequestsCallBackWithTheBodyOrTheError()
     {
         Run.Reset();
         Run.Start("Home");
